@@ -76,11 +76,14 @@ public class Opciones : MonoBehaviour {
 
 	private string nombreOsito = string.Empty;
 
-	void Start () {}
+	void Start () {
+		Inicio ();
+	}
 
 	private void Inicio(){
 
 		musicafondo = PlayerPrefs.GetInt ("Musica");
+		audioMenu = musicafondo != 0;
 		if (musicafondo == 0) {
 			ASmusica.Pause ();
 			nomusica.enabled = true;
@@ -182,6 +185,7 @@ public class Opciones : MonoBehaviour {
 
 	public void RateApp(){
 		todooculto ();
+		rateon = true;
 		RATE.enabled = true;
 		FEEDBCK.enabled = true;
 		REMIND.enabled = true;
